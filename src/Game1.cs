@@ -402,7 +402,7 @@ namespace Asylum
 
             //Main fade...
             if (Fade > 0)
-                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (byte)Fade));
+                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (int)Fade));
                        
             //End of drawing
             spriteBatch.End();
@@ -2206,7 +2206,7 @@ namespace Asylum
 
             //Reseting level message...
             if (Reset_Timer > 0)
-                spriteBatch.Draw(image_reset, new Vector2(640 - (image_reset.Width / 2), 360 - (image_reset.Height / 2)), new Color(255,255,255,(byte)MathHelper.Lerp(0, 255, Reset_Timer / Reset_Timer_Max)));
+                spriteBatch.Draw(image_reset, new Vector2(640 - (image_reset.Width / 2), 360 - (image_reset.Height / 2)), new Color(255,255,255,(int)MathHelper.Lerp(0, 255, Reset_Timer / Reset_Timer_Max)));
     
             //Level failed...
             if (Level_Failed)
@@ -2650,7 +2650,7 @@ namespace Asylum
                         if (Man[i].Type == 5)
                         {
                             spriteBatch.Draw(image_jon_walk[Man[i].Frame], Man[i].Position - new Vector2(Stage.View_X, 0), null, Color.White, 0, new Vector2(image_jon_walk[Man[i].Frame].Width / 2, image_jon_walk[Man[i].Frame].Height / 2), 1, SpriteEffects.None, 0);
-                            spriteBatch.Draw(image_shield, Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(0, 255, 0, (byte)MathHelper.Lerp(0, 128, (Man[i].Life / Stats.Man_Life[Man[i].Type]))), MathHelper.ToRadians(ROT2), new Vector2(image_shield.Width / 2, image_shield.Height / 2), 1, SpriteEffects.None, 0);
+                            spriteBatch.Draw(image_shield, Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(0, 255, 0, (int)MathHelper.Lerp(0, 128, (Man[i].Life / Stats.Man_Life[Man[i].Type]))), MathHelper.ToRadians(ROT2), new Vector2(image_shield.Width / 2, image_shield.Height / 2), 1, SpriteEffects.None, 0);
                         }
                     }
                     else //Dying...
@@ -2661,7 +2661,7 @@ namespace Asylum
                             if (Man[i].Frame < image_jack_death.Length)
                                 spriteBatch.Draw(image_jack_death[Man[i].Frame], Man[i].Position - new Vector2(Stage.View_X, 0), null, Color.White, 0, new Vector2(image_jack_death[Man[i].Frame].Width / 2, image_jack_death[Man[i].Frame].Height / 2), 1, SpriteEffects.None, 0);
                             else
-                                spriteBatch.Draw(image_jack_death[Man[i].Frame - 1], Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Man[i].Fade / Man[i].Fade_Max)), 0, new Vector2(image_jack_death[Man[i].Frame - 1].Width / 2, image_jack_death[Man[i].Frame - 1].Height / 2), 1, SpriteEffects.None, 0);
+                                spriteBatch.Draw(image_jack_death[Man[i].Frame - 1], Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(255, 255, 255, (int)MathHelper.Lerp(0, 255, Man[i].Fade / Man[i].Fade_Max)), 0, new Vector2(image_jack_death[Man[i].Frame - 1].Width / 2, image_jack_death[Man[i].Frame - 1].Height / 2), 1, SpriteEffects.None, 0);
                         }
 
                         if (Man[i].Type == 1)
@@ -2669,7 +2669,7 @@ namespace Asylum
                             if (Man[i].Frame < image_sam_death.Length)
                                 spriteBatch.Draw(image_sam_death[Man[i].Frame], Man[i].Position - new Vector2(Stage.View_X, 0), null, Color.White, 0, new Vector2(image_sam_death[Man[i].Frame].Width / 2, image_sam_death[Man[i].Frame].Height / 2), 1, SpriteEffects.None, 0);
                             else
-                                spriteBatch.Draw(image_sam_death[Man[i].Frame - 1], Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Man[i].Fade / Man[i].Fade_Max)), 0, new Vector2(image_sam_death[Man[i].Frame - 1].Width / 2, image_sam_death[Man[i].Frame - 1].Height / 2), 1, SpriteEffects.None, 0);
+                                spriteBatch.Draw(image_sam_death[Man[i].Frame - 1], Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(255, 255, 255, (int)MathHelper.Lerp(0, 255, Man[i].Fade / Man[i].Fade_Max)), 0, new Vector2(image_sam_death[Man[i].Frame - 1].Width / 2, image_sam_death[Man[i].Frame - 1].Height / 2), 1, SpriteEffects.None, 0);
                         }
 
                         if (Man[i].Type == 2)
@@ -2677,7 +2677,7 @@ namespace Asylum
                             if (Man[i].Frame < image_frank_death.Length)
                                 spriteBatch.Draw(image_frank_death[Man[i].Frame], Man[i].Position - new Vector2(Stage.View_X, 0), null, Color.White, 0, new Vector2(image_frank_death[Man[i].Frame].Width / 2, image_frank_death[Man[i].Frame].Height / 2), 1, SpriteEffects.None, 0);
                             else
-                                spriteBatch.Draw(image_frank_death[Man[i].Frame - 1], Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Man[i].Fade / Man[i].Fade_Max)), 0, new Vector2(image_frank_death[Man[i].Frame - 1].Width / 2, image_frank_death[Man[i].Frame - 1].Height / 2), 1, SpriteEffects.None, 0);
+                                spriteBatch.Draw(image_frank_death[Man[i].Frame - 1], Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(255, 255, 255, (int)MathHelper.Lerp(0, 255, Man[i].Fade / Man[i].Fade_Max)), 0, new Vector2(image_frank_death[Man[i].Frame - 1].Width / 2, image_frank_death[Man[i].Frame - 1].Height / 2), 1, SpriteEffects.None, 0);
                         }
 
                         if (Man[i].Type == 3)
@@ -2701,7 +2701,7 @@ namespace Asylum
                             if (Man[i].Frame < image_jon_walk.Length)
                                 spriteBatch.Draw(image_jon_walk[Man[i].Frame], Man[i].Position - new Vector2(Stage.View_X, 0), null, Color.White, 0, new Vector2(image_jon_walk[Man[i].Frame].Width / 2, image_jon_walk[Man[i].Frame].Height / 2), 1, SpriteEffects.None, 0);
                             else
-                                spriteBatch.Draw(image_jon_walk[Man[i].Frame - 1], Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Man[i].Fade / Man[i].Fade_Max)), 0, new Vector2(image_jon_walk[Man[i].Frame - 1].Width / 2, image_jon_walk[Man[i].Frame - 1].Height / 2), 1, SpriteEffects.None, 0);
+                                spriteBatch.Draw(image_jon_walk[Man[i].Frame - 1], Man[i].Position - new Vector2(Stage.View_X, 0), null, new Color(255, 255, 255, (int)MathHelper.Lerp(0, 255, Man[i].Fade / Man[i].Fade_Max)), 0, new Vector2(image_jon_walk[Man[i].Frame - 1].Width / 2, image_jon_walk[Man[i].Frame - 1].Height / 2), 1, SpriteEffects.None, 0);
                         }
                     }
                 }
