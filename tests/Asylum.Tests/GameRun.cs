@@ -3,7 +3,9 @@ using System.IO;
 using System.Reflection;
 using Asylum;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,10 +14,13 @@ namespace Asylum.Tests
 {
     /// <summary>
     /// Runs Game1 itself a frame at a time under Xvfb, with its saves in a temporary
-    /// XDG_DATA_HOME, and reads its private state by reflection.
+    /// XDG_DATA_HOME, reads its private state by reflection and holds pad one's buttons
+    /// through the controller stand-in.
     /// </summary>
     sealed class GameRun : IDisposable
     {
+        static readonly FieldInfo Held = typeof(Game1).Assembly.GetType("Microsoft.Xna.Framework.Input.GamePad").GetField("Held", BindingFlags.Static | BindingFlags.NonPublic);
+
         public readonly Game1 Game;
         public readonly string DataHome;
         public bool Exited;
@@ -24,6 +29,7 @@ namespace Asylum.Tests
         {
             DataHome = Directory.CreateTempSubdirectory("asylum-test").FullName;
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            Release();
             Game = new Game1();
             Game.IsFixedTimeStep = false;
             Game.Exiting += (sender, args) => Exited = true;
@@ -72,6 +78,27 @@ namespace Asylum.Tests
             }
         }
 
+        public void Hold(Buttons buttons, Vector2 left = default(Vector2), Vector2 right = default(Vector2))
+        {
+            Held.SetValue(null, new GamePadState(left, right, 0, 0, buttons));
+        }
+
+        public void Release()
+        {
+            Held.SetValue(null, new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, (Buttons)0));
+        }
+
+        /// <summary>
+        /// Holds the buttons for one frame, then releases them for one.
+        /// </summary>
+        public void Press(Buttons buttons, Vector2 left = default(Vector2))
+        {
+            Hold(buttons, left);
+            Frames(1);
+            Release();
+            Frames(1);
+        }
+
         /// <summary>
         /// From the first frame to the title with the door open at Press Start.
         /// </summary>
@@ -80,9 +107,24 @@ namespace Asylum.Tests
             Until(() => State == state.Title && Get<title>("Title").Door == 0 && Get<int>("Fade") == 0);
         }
 
+        /// <summary>
+        /// Presses Start at the title and waits for the menu, its save read or created.
+        /// </summary>
+        public void ToMenu()
+        {
+            ToPressStart();
+            Press(Buttons.Start);
+            Until(() => Get<bool>("Signed_In") && Get<bool>("DataLoaded") && Get<int>("SaveGameRequested") == 0);
+        }
+
         public void Dispose()
         {
             Game.Dispose();
+            // Disposing a game shuts OpenAL down but leaves MonoGame's sound system marked as
+            // set up, so the next game of this process would have no sound device.
+            FieldInfo sound = typeof(SoundEffect).GetField("_systemState", BindingFlags.Static | BindingFlags.NonPublic);
+            sound.SetValue(null, Enum.ToObject(sound.FieldType, 0));
+            Held.SetValue(null, null);
             Guide.IsTrialMode = true;
             Directory.Delete(DataHome, true);
         }
