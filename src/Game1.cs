@@ -2026,7 +2026,7 @@ namespace Asylum
                     ROT = 0;
 
                 //End level...
-                if (Number_Of_Men + (Level_Money / 100) < Stats.Level_Saved[Level] - Saved)
+                if (Number_Of_Men + (Level_Money / 100) < (Is_Random ? 5 : Stats.Level_Saved[Level]) - Saved)
                     Level_Failed = true;
             }
             else //Paused

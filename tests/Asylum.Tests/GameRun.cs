@@ -104,7 +104,7 @@ namespace Asylum.Tests
         /// </summary>
         public void ToPressStart()
         {
-            Until(() => State == state.Title && Get<title>("Title").Door == 0 && Get<int>("Fade") == 0);
+            UntilShown(state.Title);
         }
 
         /// <summary>
@@ -115,6 +115,31 @@ namespace Asylum.Tests
             ToPressStart();
             Press(Buttons.Start);
             Until(() => Get<bool>("Signed_In") && Get<bool>("DataLoaded") && Get<int>("SaveGameRequested") == 0);
+        }
+
+        /// <summary>
+        /// Moves the menu's selection down to the item and presses A on it.
+        /// </summary>
+        public void Choose(int item)
+        {
+            for (int i = 0; i < item; i++)
+                Press(Buttons.DPadDown);
+            Press(Buttons.A);
+        }
+
+        /// <summary>
+        /// Waits until the fade has brought that state in and ended, and on the title until
+        /// its door is open.
+        /// </summary>
+        public void UntilShown(state shown)
+        {
+            Until(() => State == shown && Get<int>("Fade") == 0 && Get<int>("FadeTarget") == 0 && (shown != state.Title || Get<title>("Title").Door == 0));
+        }
+
+        public void WriteSave(string text)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(SaveFile));
+            File.WriteAllText(SaveFile, text);
         }
 
         public void Dispose()
