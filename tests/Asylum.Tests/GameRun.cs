@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Reflection;
+using System.Xml.Serialization;
 using Asylum;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -23,12 +25,14 @@ namespace Asylum.Tests
 
         public readonly Game1 Game;
         public readonly string DataHome;
+        public readonly Answers Dialog = new Answers();
         public bool Exited;
 
         public GameRun()
         {
             DataHome = Directory.CreateTempSubdirectory("asylum-test").FullName;
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            Console.SetIn(Dialog);
             Release();
             Game = new Game1();
             Game.IsFixedTimeStep = false;
@@ -41,6 +45,18 @@ namespace Asylum.Tests
         public string SaveFile
         {
             get { return Path.Combine(DataHome, Assembly.GetEntryAssembly().GetName().Name, "Asylum_Save", "Asylum_Save.sav"); }
+        }
+
+        /// <summary>
+        /// The level index in the save file.
+        /// </summary>
+        public int SavedLevel
+        {
+            get
+            {
+                using (FileStream file = File.OpenRead(SaveFile))
+                    return ((Game1.SaveGameData)new XmlSerializer(typeof(Game1.SaveGameData)).Deserialize(file)).Level;
+            }
         }
 
         public T Get<T>(string name)
@@ -129,11 +145,32 @@ namespace Asylum.Tests
 
         /// <summary>
         /// Waits until the fade has brought that state in and ended, and on the title until
-        /// its door is open.
+        /// its door is open; then runs one frame with nothing held, as a player lets go of
+        /// the button that chose the screen.
         /// </summary>
         public void UntilShown(state shown)
         {
             Until(() => State == shown && Get<int>("Fade") == 0 && Get<int>("FadeTarget") == 0 && (shown != state.Title || Get<title>("Title").Door == 0));
+            Frames(1);
+        }
+
+        /// <summary>
+        /// What the game prints on standard output while the action runs.
+        /// </summary>
+        public string Printed(Action action)
+        {
+            StringWriter output = new StringWriter();
+            TextWriter standardOutput = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(standardOutput);
+            }
+            return output.ToString();
         }
 
         public void WriteSave(string text)
@@ -142,8 +179,33 @@ namespace Asylum.Tests
             File.WriteAllText(SaveFile, text);
         }
 
+        public Monster[] Men { get { return Get<Monster[]>("Man"); } }
+
+        /// <summary>
+        /// Waits out the button delay with the pad let go, then presses the button.
+        /// </summary>
+        public void Buy(Buttons button)
+        {
+            Until(() => Get<stats>("Stats").Button_Delay == 0);
+            Frames(1);
+            Press(button);
+        }
+
+        /// <summary>
+        /// Starts the fixed level of that index the way a player does: Continue from a save
+        /// that holds the index before it.
+        /// </summary>
+        public void ToLevel(int index)
+        {
+            WriteSave("<?xml version=\"1.0\"?><SaveGameData><Level>" + (index - 1) + "</Level></SaveGameData>");
+            ToMenu();
+            Choose(1);
+            UntilShown(state.Play);
+        }
+
         public void Dispose()
         {
+            Dialog.End();
             Game.Dispose();
             // Disposing a game shuts OpenAL down but leaves MonoGame's sound system marked as
             // set up, so the next game of this process would have no sound device.
@@ -152,6 +214,30 @@ namespace Asylum.Tests
             Held.SetValue(null, null);
             Guide.IsTrialMode = true;
             Directory.Delete(DataHome, true);
+        }
+    }
+
+    /// <summary>
+    /// Standard input for the message-box stand-in: each line waits until the test types it.
+    /// </summary>
+    sealed class Answers : TextReader
+    {
+        readonly BlockingCollection<string> lines = new BlockingCollection<string>();
+
+        public void Type(string line)
+        {
+            lines.Add(line);
+        }
+
+        public void End()
+        {
+            lines.CompleteAdding();
+        }
+
+        public override string ReadLine()
+        {
+            string line;
+            return lines.TryTake(out line, -1) ? line : null;
         }
     }
 }

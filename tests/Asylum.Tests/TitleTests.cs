@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Xml.Serialization;
 using Asylum;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -56,8 +54,7 @@ namespace Asylum.Tests
                 Assert.Equal(0, new FileInfo(run.SaveFile).Length);
 
                 run.Until(() => run.Get<int>("SaveGameRequested") == 0);
-                using (FileStream file = File.OpenRead(run.SaveFile))
-                    Assert.Equal(-1, ((Game1.SaveGameData)new XmlSerializer(typeof(Game1.SaveGameData)).Deserialize(file)).Level);
+                Assert.Equal(-1, run.SavedLevel);
             }
         }
 
@@ -120,10 +117,8 @@ namespace Asylum.Tests
         {
             using (GameRun run = new GameRun())
             {
-                run.WriteSave("<?xml version=\"1.0\"?><SaveGameData><Level>4</Level></SaveGameData>");
-                run.ToMenu();
-                run.Choose(1);
-                run.UntilShown(state.Play);
+                run.ToLevel(5);
+                Assert.Equal(4, run.Get<Game1.SaveGameData>("savegamedata").Level);
                 Assert.Equal(5, run.Get<int>("Level"));
                 Assert.Equal(Stats(run).Level_Money[5], run.Get<int>("Level_Money"));
             }
@@ -259,18 +254,7 @@ namespace Asylum.Tests
             using (GameRun run = new GameRun())
             {
                 run.ToMenu();
-                StringWriter output = new StringWriter();
-                TextWriter standardOutput = Console.Out;
-                Console.SetOut(output);
-                try
-                {
-                    run.Choose(6);
-                }
-                finally
-                {
-                    Console.SetOut(standardOutput);
-                }
-                Assert.Contains("MARKETPLACE", output.ToString());
+                Assert.Contains("MARKETPLACE", run.Printed(() => run.Choose(6)));
                 run.Frames(1);
                 Assert.True(Guide.IsTrialMode);
                 Assert.Equal(0, run.Get<int>("Menu_Selection"));
@@ -285,7 +269,6 @@ namespace Asylum.Tests
             using (GameRun run = new GameRun())
             {
                 run.WriteSave("not a save");
-                Console.SetIn(new StringReader("1\n"));
                 run.ToPressStart();
                 run.Press(Buttons.Start);
                 run.Until(() => run.Get<error>("Error").Show);
@@ -293,6 +276,7 @@ namespace Asylum.Tests
                 Assert.True(run.Get<bool>("Press_Start"));
                 Assert.False(run.Get<bool>("Signed_In"));
                 Assert.Equal(-1, run.Get<int>("Level"));
+                run.Dialog.Type("1");
                 run.Until(() => !run.Get<error>("Error").Show);
                 Assert.True(run.Get<bool>("Press_Start"));
             }
