@@ -98,7 +98,7 @@ namespace Microsoft.Xna.Framework.GamerServices
             Console.WriteLine("Type the number of a button and Enter (Enter alone cancels):");
 
             visible = true;
-            Task<int?> answer = Task.Run(() =>
+            return Task.Run(() =>
             {
                 string line = Console.In.ReadLine();
                 int number;
@@ -107,7 +107,6 @@ namespace Microsoft.Xna.Framework.GamerServices
                     return (int?)(number - 1);
                 return null;
             });
-            return answer;
         }
 
         public static int? EndShowMessageBox(IAsyncResult result)
