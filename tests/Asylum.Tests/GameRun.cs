@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Xml.Serialization;
@@ -180,6 +181,8 @@ namespace Asylum.Tests
         }
 
         public Monster[] Men { get { return Get<Monster[]>("Man"); } }
+
+        public List<tower> Towers { get { return Get<List<tower>>("Tower"); } }
 
         /// <summary>
         /// Waits out the button delay with the pad let go, then presses the button.

@@ -10,11 +10,6 @@ namespace Asylum.Tests
 {
     public class PlayTests
     {
-        static List<tower> Towers(GameRun run)
-        {
-            return run.Get<List<tower>>("Tower");
-        }
-
         [Fact]
         public void Buying_TakesEachTypesCost_WaitsOutTheButtonDelay_AndNeedsTheMoney()
         {
@@ -74,12 +69,12 @@ namespace Asylum.Tests
                 run.ToLevel(0);
                 run.Press(Buttons.A);
                 Monster man = run.Men[0];
-                run.Until(() => Towers(run).Any(t => t.Has_Target && t.Target == 0));
+                run.Until(() => run.Towers.Any(t => t.Has_Target && t.Target == 0));
                 run.Until(() => run.Get<List<bullet>>("Bullet").Count > 0);
                 run.Until(() => man.Life < 100);
                 Assert.NotEmpty(run.Get<List<blood>>("Blood"));
                 run.Until(() => man.Is_Dying);
-                Assert.All(Towers(run), t => Assert.False(t.Has_Target && t.Target == 0));
+                Assert.All(run.Towers, t => Assert.False(t.Has_Target && t.Target == 0));
                 run.Until(() => man.Frame == man.Frame_Death_End);
                 Assert.True(man.Active);
                 run.Until(() => !man.Active);
@@ -146,8 +141,8 @@ namespace Asylum.Tests
                 Assert.Equal(1000, run.Get<int>("Level_Money"));
                 Assert.All(run.Men, man => Assert.False(man.Active));
                 Assert.Empty(run.Get<List<bullet>>("Bullet"));
-                Assert.All(Towers(run), t => Assert.False(t.Has_Target));
-                Assert.All(Towers(run), t => Assert.Equal(MathHelper.Pi, t.Rotation, 3));
+                Assert.All(run.Towers, t => Assert.False(t.Has_Target));
+                Assert.All(run.Towers, t => Assert.Equal(MathHelper.Pi, t.Rotation, 3));
                 Assert.True(run.Get<float>("Reset_Timer") > 0);
             }
         }

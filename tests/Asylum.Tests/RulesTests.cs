@@ -32,13 +32,6 @@ namespace Asylum.Tests
             Assert.Equal(3.2f - MathHelper.TwoPi, MyMath.Turn(3, -3, 0.2f), 4);
         }
 
-        static void Buy(GameRun run, Buttons button)
-        {
-            run.Until(() => run.Get<stats>("Stats").Button_Delay == 0);
-            run.Frames(1);
-            run.Press(button);
-        }
-
         [Fact]
         public void OneTargetTower_TakesTheMonsterFurthestBackInRange_AndDropsItOutOfRange()
         {
@@ -48,7 +41,7 @@ namespace Asylum.Tests
                 for (int i = 0; i < 4; i++)
                     run.Buy(Buttons.A);
                 Monster[] men = run.Men;
-                tower first = run.Get<List<tower>>("Tower")[0];
+                tower first = run.Towers[0];
                 // The first tower stands at 800 with a range of 200.
                 men[0].Position.X = 700;
                 men[1].Position.X = 650;

@@ -104,7 +104,7 @@ namespace Asylum.Tests
                 run.UntilShown(state.Play);
                 Assert.Equal(0, run.Get<int>("Level"));
                 Assert.False(run.Get<bool>("Is_Random"));
-                Assert.Equal(6, run.Get<List<tower>>("Tower").Count);
+                Assert.Equal(6, run.Towers.Count);
                 Assert.Equal(1000, run.Get<int>("Level_Money"));
                 Cue voice = run.Get<Cue>("Help");
                 Assert.Equal("vo (0)", voice.Name);
@@ -155,7 +155,7 @@ namespace Asylum.Tests
                 run.Choose(2);
                 run.UntilShown(state.Play);
                 Assert.True(run.Get<bool>("Is_Random"));
-                int towers = run.Get<List<tower>>("Tower").Count;
+                int towers = run.Towers.Count;
                 Assert.InRange(towers, 7, 13);
                 Assert.Equal(towers * 1000, run.Get<int>("Level_Money"));
                 run.Frames(5);
