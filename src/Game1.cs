@@ -3168,7 +3168,7 @@ namespace Asylum
 
             //Money for random levels is dynamic...
             if (Is_Random)
-                Level_Money = Tower.Count * 2000;
+                Level_Money = Tower.Count * 1000;
             else
                 Level_Money = Stats.Level_Money[Level];
 
