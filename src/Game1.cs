@@ -3315,10 +3315,11 @@ namespace Asylum
                     {
                         if (storagedevice.IsConnected)
                         {
+                            StorageContainer container = null;
                             try
                             {
                                 //Open the container...
-                                StorageContainer container = storagedevice.OpenContainer(File_Name);
+                                container = storagedevice.OpenContainer(File_Name);
 
                                 //Get the path of the save game...
                                 string filename = Path.Combine(container.Path, File_Name + ".sav");
@@ -3343,6 +3344,12 @@ namespace Asylum
                             catch
                             {
                                 //Fails usually when a profile without data signs in game data is reset..
+                                if (filestream != null)
+                                    filestream.Close();
+                                if (container != null)
+                                    container.Dispose();
+
+                                Error_Call((PlayerIndex)Primary_Pad, "FILE SAVE ERROR", "The game could not be saved to the Storage Device.  Progress since the last save will be lost when the game ends.", new List<string>() { "Ok" }, MessageBoxIcon.Warning);
                             }
                         }
                     }
