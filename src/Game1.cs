@@ -1728,9 +1728,9 @@ namespace Asylum
         void MIROVIA_Draw()
         {
             //Info area...
-            int y_milk, y_inset;
+            int y_strip, y_inset;
             y_inset = 300;
-            y_milk = 154;
+            y_strip = 154;
 
             spriteBatch.Draw(image_mirovia_back, Vector2.Zero, new Color(255, 255, 255, 255));
 
@@ -1790,10 +1790,10 @@ namespace Asylum
 
             //Rollover covers...
             for (int i = 0; i < image_covers.Length; i++)
-                spriteBatch.Draw(image_covers[i], new Vector2(64 + (i * MIROVIA.Width), y_milk), null, Color.White, 0, new Vector2(0, image_covers[i].Height / 2), MIROVIA.Scale, SpriteEffects.None, 0);
+                spriteBatch.Draw(image_covers[i], new Vector2(64 + (i * MIROVIA.Width), y_strip), null, Color.White, 0, new Vector2(0, image_covers[i].Height / 2), MIROVIA.Scale, SpriteEffects.None, 0);
             // The arrow sits under the strip slot of the selected cover, centred using cover 0's
             // scaled size, so all covers are assumed to be the same size.
-            spriteBatch.Draw(image_mirovia_arrow, new Vector2(64 + (image_covers[0].Width / 2 * MIROVIA.Scale) + (MIROVIA.Image * MIROVIA.Width), y_milk + (image_covers[0].Height / 2 * MIROVIA.Scale)), null, Color.LightGreen, 0, new Vector2(image_mirovia_arrow.Width / 2, 0), 1.0f, SpriteEffects.None, 0);
+            spriteBatch.Draw(image_mirovia_arrow, new Vector2(64 + (image_covers[0].Width / 2 * MIROVIA.Scale) + (MIROVIA.Image * MIROVIA.Width), y_strip + (image_covers[0].Height / 2 * MIROVIA.Scale)), null, Color.LightGreen, 0, new Vector2(image_mirovia_arrow.Width / 2, 0), 1.0f, SpriteEffects.None, 0);
 
             //Bottom info bar...
             spriteBatch.Draw(image_mirovia_controls, new Vector2(640, 720 - 72 - image_mirovia_controls.Height), null, Color.White, 0, new Vector2(image_mirovia_controls.Width / 2, 0), 1.0f, SpriteEffects.None, 0);
