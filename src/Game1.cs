@@ -73,13 +73,12 @@ namespace Asylum
 
         //Booleans
         bool Back_Pressed = false;
-        bool LB_Pressed = false;
         bool A_Pressed = false;
         bool B_Pressed = false;
         bool X_Pressed = false;
         bool Y_Pressed = false;
-        bool LS_Pressed = false;
-        bool RS_Pressed = false;
+        bool LB_Pressed = false;
+        bool RB_Pressed = false;
         bool Move_Pressed = false;
         bool Pause = false;
         bool Guide_Paused = false;
@@ -1915,9 +1914,9 @@ namespace Asylum
                             if (Control.Buttons.Y == ButtonState.Released)
                                 Y_Pressed = false;
                             if (Control.Buttons.LeftShoulder == ButtonState.Released)
-                                LS_Pressed = false;
+                                LB_Pressed = false;
                             if (Control.Buttons.RightShoulder == ButtonState.Released)
-                                RS_Pressed = false;
+                                RB_Pressed = false;
 
                             //Check buttons...
                             if (Control.Buttons.A == ButtonState.Pressed) //[A] Create man... 
@@ -1964,27 +1963,27 @@ namespace Asylum
                             }
                             else if (Control.Buttons.LeftShoulder == ButtonState.Pressed) //[LB] Create man...
                             {
-                                if (!LS_Pressed)
+                                if (!LB_Pressed)
                                 {
                                     if (Level_Money - Stats.Man_Cost[3] >= 0)
                                     {
                                         Level_Money -= Stats.Man_Cost[3];
                                         Man_Create(3);
                                         Stats.Button_Delay = Stats.Button_Delay_Max;
-                                        LS_Pressed = true;
+                                        LB_Pressed = true;
                                     }
                                 }
                             }
                             else if (Control.Buttons.RightShoulder == ButtonState.Pressed) //[RB] Create man...
                             {
-                                if (!RS_Pressed)
+                                if (!RB_Pressed)
                                 {
                                     if (Level_Money - Stats.Man_Cost[4] >= 0)
                                     {
                                         Level_Money -= Stats.Man_Cost[4];
                                         Man_Create(4);
                                         Stats.Button_Delay = Stats.Button_Delay_Max;
-                                        RS_Pressed = true;
+                                        RB_Pressed = true;
                                     }
                                 }
                             }
