@@ -74,9 +74,9 @@ namespace Asylum
         /// </summary>
         public static float Turn(float currentAngle,float desiredAngle,float turnSpeed)
         {
-            float Facing = MathHelper.WrapAngle(desiredAngle - currentAngle);
-            Facing = MathHelper.Clamp(Facing,-turnSpeed,turnSpeed);
-            return MathHelper.WrapAngle(currentAngle + Facing);
+            float Difference = MathHelper.WrapAngle(desiredAngle - currentAngle);
+            Difference = MathHelper.Clamp(Difference,-turnSpeed,turnSpeed);
+            return MathHelper.WrapAngle(currentAngle + Difference);
         }
 
         /// <summary>
