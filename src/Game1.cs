@@ -2719,24 +2719,24 @@ namespace Asylum
                 // Each of the 12 body pieces is thrown once in a random direction from a box 20 px
                 // wide and 155 px tall around the man.
                 for (int i = 0; i < image_piece.Length; i++)
-                    Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(0, 359)), image_piece[i], Color.White, MyMath.Lerp(1, 10));
+                    Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(0, 359)), image_piece[i], Color.White, MyMath.GetRandomFloat(1, 10));
 
                 // 500 blood splats are added to the one Blood list per explosion, and each is
                 // drawn and moved every frame until it expires or falls off screen.
                 for (int i = 0; i < 500; i++)
-                    Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(0, 359)), image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], new Color(128, 0, 0), MyMath.Lerp(1, 20));
+                    Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(0, 359)), image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], new Color(128, 0, 0), MyMath.GetRandomFloat(1, 20));
 
                 // These extra pieces use angles between -90 and 90 degrees, giving a biased
                 // spread. Specific pieces are repeated by index, so image_piece must hold at least
                 // 9 entries.
-                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[3], Color.White, MyMath.Lerp(1, 10));
-                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[3], Color.White, MyMath.Lerp(1, 10));
-                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[5], Color.White, MyMath.Lerp(1, 10));
-                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[5], Color.White, MyMath.Lerp(1, 10));
-                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[6], Color.White, MyMath.Lerp(1, 10));
-                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[6], Color.White, MyMath.Lerp(1, 10));
-                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[8], Color.White, MyMath.Lerp(1, 10));
-                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[8], Color.White, MyMath.Lerp(1, 10));
+                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[3], Color.White, MyMath.GetRandomFloat(1, 10));
+                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[3], Color.White, MyMath.GetRandomFloat(1, 10));
+                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[5], Color.White, MyMath.GetRandomFloat(1, 10));
+                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[5], Color.White, MyMath.GetRandomFloat(1, 10));
+                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[6], Color.White, MyMath.GetRandomFloat(1, 10));
+                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[6], Color.White, MyMath.GetRandomFloat(1, 10));
+                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[8], Color.White, MyMath.GetRandomFloat(1, 10));
+                Blood_Create(new Vector2(MyMath.GetRandomInteger((int)(Man[man].Position.X - 10), (int)(Man[man].Position.X + 10)), MyMath.GetRandomInteger((int)(Man[man].Position.Y - 55), (int)(Man[man].Position.Y + 100))), MyMath.GetVector(MyMath.GetRandomInteger(-90, 90)), image_piece[8], Color.White, MyMath.GetRandomFloat(1, 10));
 
                 //Audio...
                 MySoundBank.PlayCue("explosion");
@@ -2814,7 +2814,7 @@ namespace Asylum
                             for (int j = 0; j < MathHelper.Clamp(Bullet[i].Damage, 0, 100); j++)
                             {
                                 float angle = MyMath.GetAngle(MyMath.PointTo(Man[Bullet[i].Target].Position, Tower[Bullet[i].Tower].Position)) + MathHelper.ToRadians(MyMath.GetRandomInteger(-20, 20));
-                                Blood_Create(Man[Bullet[i].Target].Position, MyMath.GetVector(angle), image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], new Color(128, 0, 0), MyMath.Lerp(1, 10));
+                                Blood_Create(Man[Bullet[i].Target].Position, MyMath.GetVector(angle), image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], new Color(128, 0, 0), MyMath.GetRandomFloat(1, 10));
                             }
                         }
 
@@ -2862,7 +2862,7 @@ namespace Asylum
             Blood[Blood.Count - 1].Position = position;
             Blood[Blood.Count - 1].Direction = direction * Blood[Blood.Count - 1].Speed;
             // Faster pieces live shorter lives. Speed 1 lasts 120 frames, speed 10 lasts 10, and
-            // speed 5.5 lasts (120 + 10) / 2 = 65. Speeds come from MyMath.Lerp(1, 10) or (1, 20);
+            // speed 5.5 lasts (120 + 10) / 2 = 65. Speeds come from MyMath.GetRandomFloat(1, 10) or (1, 20);
             // at 20 the Lerp goes past its end and returns a negative life, so the piece is
             // removed on its first move.
             Blood[Blood.Count - 1].Life_Max = MathHelper.Lerp(120, 10, (Blood[Blood.Count - 1].Speed - 1) / 9);

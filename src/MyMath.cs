@@ -53,7 +53,7 @@ namespace Asylum
         /// <summary>
         /// Returns a random value between a and b.
         /// </summary>
-        public static float Lerp(float a,float b)
+        public static float GetRandomFloat(float a,float b)
         {
             return MathHelper.Lerp(a,b,(float)randomize.NextDouble());
         }
