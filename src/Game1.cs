@@ -360,7 +360,7 @@ namespace Asylum
           
             //Draws the main game...
             if (State == state.Load) //Loading section...
-                spriteBatch.DrawString(Font, "LOADING " + ((int)MathHelper.Lerp(0, 100, ((float)Load_Counter / 48.0f))).ToString() + "%", new Vector2(640, 360), Text_Color, 0, new Vector2(Font.MeasureString("LOADING " + ((int)MathHelper.Lerp(0, 100, ((float)Load_Counter / 48.0f))).ToString() + "%").X / 2, Font.MeasureString("0").Y / 2), 0.75f, SpriteEffects.None, 0);
+                spriteBatch.DrawString(Font, "LOADING " + ((int)MathHelper.Lerp(0, 100, (Load_Counter / 48.0f))).ToString() + "%", new Vector2(640, 360), Text_Color, 0, new Vector2(Font.MeasureString("LOADING " + ((int)MathHelper.Lerp(0, 100, (Load_Counter / 48.0f))).ToString() + "%").X / 2, Font.MeasureString("0").Y / 2), 0.75f, SpriteEffects.None, 0);
             else if (State == state.Title) //Title screen...
                 Title_Draw();
             else if (State == state.Splash) //Splash screen...
@@ -1574,7 +1574,7 @@ namespace Asylum
             // give 1152 / 26 = 44 px each in integer division, and Scale = 44 / 1280 ≈ 0.034,
             // which sizes a full-width cover image into its slot.
             MIROVIA.Width = 1152 / image_covers.Length;
-            MIROVIA.Scale = (float)MIROVIA.Width / 1280;
+            MIROVIA.Scale = MIROVIA.Width / 1280;
         }
 
         void MIROVIA_Nav()
@@ -2399,7 +2399,7 @@ namespace Asylum
 
                     //Originating Bullet...
                     spriteBatch.Draw(image_bullet, Tower[i].Position - new Vector2((Stage.View_X), -(image_tower_one.Height - 25)), null, new Color(Tower[i].Colour.R, Tower[i].Colour.G, Tower[i].Colour.B, (byte)128), MathHelper.ToRadians(ROT2 + 45), new Vector2(image_bullet.Width / 2, image_bullet.Height / 2), 5f, SpriteEffects.None, 0);
-                    spriteBatch.Draw(image_bullet, Tower[i].Position - new Vector2((Stage.View_X), -(image_tower_one.Height - 25)), null, new Color(Tower[i].Colour.R, Tower[i].Colour.G, Tower[i].Colour.B, (byte)128), MathHelper.ToRadians(ROT), new Vector2((float)(image_bullet.Width / 2), (float)(image_bullet.Height / 2)), 3f, SpriteEffects.None, 0);
+                    spriteBatch.Draw(image_bullet, Tower[i].Position - new Vector2((Stage.View_X), -(image_tower_one.Height - 25)), null, new Color(Tower[i].Colour.R, Tower[i].Colour.G, Tower[i].Colour.B, (byte)128), MathHelper.ToRadians(ROT), new Vector2(image_bullet.Width / 2, image_bullet.Height / 2), 3f, SpriteEffects.None, 0);
                 }
                 else
                 {
@@ -2408,7 +2408,7 @@ namespace Asylum
 
                     //Originating Bullet...
                     spriteBatch.Draw(image_bullet, Tower[i].Position - new Vector2((Stage.View_X), -(image_tower_all.Height - 25)), null, new Color(Tower[i].Colour.R, Tower[i].Colour.G, Tower[i].Colour.B, (byte)128), MathHelper.ToRadians(ROT2 + 45), new Vector2(image_bullet.Width / 2, image_bullet.Height / 2), 5f, SpriteEffects.None, 0);
-                    spriteBatch.Draw(image_bullet, Tower[i].Position - new Vector2((Stage.View_X), -(image_tower_all.Height - 25)), null, new Color(Tower[i].Colour.R, Tower[i].Colour.G, Tower[i].Colour.B, (byte)128), MathHelper.ToRadians(ROT), new Vector2((float)(image_bullet.Width / 2), (float)(image_bullet.Height / 2)), 3f, SpriteEffects.None, 0);
+                    spriteBatch.Draw(image_bullet, Tower[i].Position - new Vector2((Stage.View_X), -(image_tower_all.Height - 25)), null, new Color(Tower[i].Colour.R, Tower[i].Colour.G, Tower[i].Colour.B, (byte)128), MathHelper.ToRadians(ROT), new Vector2(image_bullet.Width / 2, image_bullet.Height / 2), 3f, SpriteEffects.None, 0);
                 }
             }
         }
