@@ -213,8 +213,7 @@ namespace Asylum
             Content.RootDirectory = "Content";
 
             //Achievements
-            IGameComponent component = new Microsoft.Xna.Framework.GamerServices.GamerServicesComponent(this);
-            Components.Add(component);
+            Components.Add(new GamerServicesComponent(this));
        
         }
 
