@@ -1730,7 +1730,7 @@ namespace Asylum
             y_inset = 300;
             y_strip = 154;
 
-            spriteBatch.Draw(image_mirovia_back, Vector2.Zero, new Color(255, 255, 255, 255));
+            spriteBatch.Draw(image_mirovia_back, Vector2.Zero, Color.White);
 
             //Decoration
             spriteBatch.Draw(image_mirovia_coin, new Vector2(640, 467), null, Color.White, MathHelper.ToRadians(Coin), new Vector2(image_mirovia_coin.Width / 2, image_mirovia_coin.Height / 2), 1.0f, SpriteEffects.None, 0);
@@ -2221,7 +2221,7 @@ namespace Asylum
 
                 //Message...
                 if (Pause_Counter < 30)
-                    spriteBatch.DrawString(Font, "PAUSE", new Vector2(1152 - Font.MeasureString("PAUSE").X, 72), Color.Yellow, 0, new Vector2(0, 0), 1, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(Font, "PAUSE", new Vector2(1152 - Font.MeasureString("PAUSE").X, 72), Color.Yellow, 0, Vector2.Zero, 1, SpriteEffects.None, 0);
 
             }
         }
